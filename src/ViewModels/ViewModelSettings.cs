@@ -323,7 +323,7 @@ namespace SomniumConfig.ViewModels
       /// <summary>
       /// A new Command is built each time the property is read.
       /// </summary>
-      public Command comButtonDefault
+      public override Command comButtonDefault
       {
          get
          {
@@ -448,7 +448,7 @@ namespace SomniumConfig.ViewModels
          {
             return new Command(parameter =>
             {
-               SharedClass.thisWindow.NavigateTo("Views/ViewLauncher.xaml");
+               SharedClass.thisWindow.NavigateTo(1);
             });
          }
       }
@@ -554,19 +554,6 @@ namespace SomniumConfig.ViewModels
             funcToggleMod(false, "Skip Intro SE (before temple)");
             funcToggleMod(true, "Skip Intro SE (after temple)");
          }
-      }
-
-      /// <summary>
-      /// In the mod list, "+" marks a mod as on and "-" as off. Example: (true, "Wild Wasteland")
-      /// replaces "-Wild Wasteland" with "+Wild Wasteland". There is no initialized check here, so
-      /// callers must guard.
-      /// </summary>
-      void funcToggleMod(bool trueFalse, string modName)
-      {
-         string first = trueFalse ? "-" : "+";
-         string second = trueFalse ? "+" : "-";
-
-         SharedClass.replaceText(SharedClass.modlistPath, first + modName, second + modName);
       }
 
       void funcToggleExperimentalScriptBoost(bool trueFalse)

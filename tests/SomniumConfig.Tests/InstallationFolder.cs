@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using SomniumConfig;
+using Xunit;
+
+// The tests share the current directory and SharedClass, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SomniumConfig.Tests
+{
+    /// <summary>
+    /// A temporary installation folder, made the current directory, holding the files at
+    /// SharedClass's paths.
+    /// </summary>
+    public class InstallationFolder : IDisposable
+    {
+        public const string Modlist =
+            "-Somnium ENB - High\n+Somnium ENB - Medium\n-Somnium ENB - Low\n-Somnium ENB - Ultra-Low\n" +
+            "-Somnium DynDOLOD Output - Medium\n+Somnium DynDOLOD Output - High\n-Somnium DynDOLOD Output - Ultra\n" +
+            "-Somnium Menus - 21x9\n-Somnium Menus - 32x9\n" +
+            "-Wild Wasteland\n-German Voice Files\n+English Dialogue Fixes\n+Better Third Person Selection - BTPS\n" +
+            "-Alternate Book Font\n-Skip Intro SE (before temple)\n-Skip Intro SE (after temple)\n";
+        public const string DisplayTweaks = "[Render]\nResolution=1920x1080\nResolutionScale=1.0\nBorderless=true\nEnableVSync=false\n";
+
+        readonly string previous = Directory.GetCurrentDirectory();
+        readonly string folder = Directory.CreateTempSubdirectory("somnium").FullName;
+
+        public InstallationFolder()
+        {
+            Directory.SetCurrentDirectory(folder);
+            File.WriteAllText(SharedClass.modlistPath, Modlist);
+            File.WriteAllText(SharedClass.SSEDisplayTweaksPath, DisplayTweaks);
+            File.WriteAllText(SharedClass.PapyrusTweaksPath, "bRunScriptsOnMainThreadOnly=false\n");
+            File.WriteAllText(SharedClass.ENBSettingsPath, "[COLORCORRECTION]\nSkyBrightness=2\nBrightness=4\n");
+        }
+
+        public void Dispose()
+        {
+            Directory.SetCurrentDirectory(previous);
+            Directory.Delete(folder, true);
+        }
+    }
+}
