@@ -36,12 +36,12 @@ namespace SomniumConfig
 				actualPage = pageToGo;
 			};
 
-            // Each frame is 637 wide, so the shift is pages times 637: going from page 0 to 2
-            // gives (0-2)*637 = -1274, moving the panel left.
-            int initialPage = (actualPage - pageToGo) * 637;
+            // Each frame is 637 wide, so page N sits at a left margin of -N*637: page 2 is at -1274.
+            // The target does not depend on where a slide that is still running has got to.
+            int initialPage = -pageToGo * 637;
 
 			ThicknessAnimation animation = CreateThicknessAnimation(animatedStackPanel.Margin,
-				new Thickness(animatedStackPanel.Margin.Left + initialPage, 0, 0, 0), handler);
+				new Thickness(initialPage, 0, 0, 0), handler);
 	
 			animatedStackPanel.BeginAnimation(FrameworkElement.MarginProperty, animation);
 		}
@@ -60,8 +60,9 @@ namespace SomniumConfig
 				MessageBox.Show(
                     "You must close all instances of Mod Organizer 2 before you can proceed.", 
                     "Somnium Config App - By QX");
-				Close();
-				// Returning skips the install check once the window is closed.
+				// Closing here would make the Show that follows the constructor throw, so the
+				// close runs once the window is shown. Returning skips the install check.
+				Dispatcher.BeginInvoke(new Action(Close));
 				return;
 			}
             SharedClass.CheckInstalled();
@@ -87,7 +88,7 @@ namespace SomniumConfig
             var hyperlink = sender as Button;
             if (hyperlink != null && hyperlink.Tag != null && !String.IsNullOrEmpty(hyperlink.Tag.ToString()))
             {
-                Process process = new Process();
+                using Process process = new Process();
                 process.StartInfo.FileName = hyperlink.Tag.ToString();
                 // Shell execution lets a link stored in Tag open with its default handler.
                 process.StartInfo.UseShellExecute = true;
