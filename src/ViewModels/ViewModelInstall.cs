@@ -1,4 +1,5 @@
 using SomniumConfig.Base;
+using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows;
@@ -52,15 +53,15 @@ namespace SomniumConfig.ViewModels
                             // see what the script produced.
                             process.WaitForExit();
 
-                            // Copies the packaged credits file if there is one; otherwise an empty
-                            // Credits.txt is created.
+                            // Copies the packaged credits file if there is one, over one that an
+                            // earlier attempt left; otherwise an empty Credits.txt is created.
                             if (File.Exists(@"launcher-dat\Credits.txt"))
                             {
-                                File.Copy(@"launcher-dat\Credits.txt", @"Credits.txt");
+                                File.Copy(@"launcher-dat\Credits.txt", @"Credits.txt", true);
                             }
                             else
                             {
-                                File.Create(@"Credits.txt");
+                                File.Create(@"Credits.txt").Dispose();
                             }
                             
                             SharedClass.sharedSleep(1);
@@ -70,10 +71,10 @@ namespace SomniumConfig.ViewModels
                             SharedClass.applyAspectRatio();
                             SharedClass.CheckInstalled();
                         }
-                        catch
+                        catch (Exception ex)
                         {
-                            // Any exception in the block ends up here, not only a missing script.
-                            MessageBox.Show($"File not found:\nlauncher - dat\\install.bat", "File not found");
+                            // Any exception in the block ends up here, so its own message is shown.
+                            MessageBox.Show(ex.Message, "Install failed");
                             installing = false;
                         }  
                     }
