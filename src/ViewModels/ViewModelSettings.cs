@@ -398,11 +398,11 @@ namespace SomniumConfig.ViewModels
 
 
                   // Any parameter other than "Up" counts as down. Example: 0.75 goes up to 0.80. A
-                  // value of 0.05 or less is set to 0.05, so the scale never drops below 0.05.
+                  // step that would drop below 0.05 gives 0.05, so the scale never drops below 0.05.
                   if (parameter.ToString() == "Up")
                      num += (decimal)0.05;
                   else
-                     if (num <= (decimal)0.05)
+                     if (num - (decimal)0.05 < (decimal)0.05)
                         num = (decimal)0.05;
                      else
                         num -= (decimal)0.05;

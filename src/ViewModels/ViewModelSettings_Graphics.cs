@@ -180,8 +180,8 @@ namespace SomniumConfig.ViewModels
                     try
                     {
                         // The scale is parsed with "." as separator and moves in 0.05 steps, never
-                        // below 0.05. For example, "1.0" Up gives 1.05, and "0.03" Down gives
-                        // 0.05.
+                        // below 0.05. For example, "1.0" Up gives 1.05, and "0.03" or "0.08" Down
+                        // gives 0.05.
                         decimal tempnum = decimal.Parse(TBResolutionScale, System.Globalization.CultureInfo.InvariantCulture);
                         if (parameter.ToString() == "Up")
                         {
@@ -190,7 +190,7 @@ namespace SomniumConfig.ViewModels
                         }
                         else
                         {
-                            if (tempnum <= 0.05m)
+                            if (tempnum - 0.05m < 0.05m)
                             {
                                 tempnum = 0.05m;
                             }
