@@ -38,10 +38,10 @@ namespace SomniumConfig
 
             // Each frame is 637 wide, so page N sits at a left margin of -N*637: page 2 is at -1274.
             // The target does not depend on where a slide that is still running has got to.
-            int initialPage = -pageToGo * 637;
+            int targetMargin = -pageToGo * 637;
 
 			ThicknessAnimation animation = CreateThicknessAnimation(animatedStackPanel.Margin,
-				new Thickness(initialPage, 0, 0, 0), handler);
+				new Thickness(targetMargin, 0, 0, 0), handler);
 	
 			animatedStackPanel.BeginAnimation(FrameworkElement.MarginProperty, animation);
 		}

@@ -47,7 +47,7 @@ namespace SomniumConfig.ViewModels
         {
             get
             {
-                return new SolidColorBrush(System.Windows.Media.Color.FromRgb(tempBytesToo[0], tempBytesToo[0], tempBytesToo[0]));
+                return new SolidColorBrush(System.Windows.Media.Color.FromRgb(rightGunBytes[0], rightGunBytes[0], rightGunBytes[0]));
             }
         }
 
@@ -55,7 +55,7 @@ namespace SomniumConfig.ViewModels
         {
             get
             {
-                return new SolidColorBrush(System.Windows.Media.Color.FromRgb(tempBytes[0], tempBytes[0], tempBytes[0]));
+                return new SolidColorBrush(System.Windows.Media.Color.FromRgb(leftGunBytes[0], leftGunBytes[0], leftGunBytes[0]));
             }
         }
 
@@ -63,7 +63,7 @@ namespace SomniumConfig.ViewModels
         /// Byte 0 is the low byte on little-endian Windows. Over -3..16 the value is 3..41, so it
         /// fits in one byte. For example, offset 0 gives grey level 9.
         /// </summary>
-        byte[] tempBytesToo
+        byte[] rightGunBytes
         {
             get
             {
@@ -73,7 +73,7 @@ namespace SomniumConfig.ViewModels
         /// <summary>
         /// Over -3..16 this gives grey levels 1..20. For example, offset 0 gives 4.
         /// </summary>
-        byte[] tempBytes
+        byte[] leftGunBytes
         {
             get
             {
