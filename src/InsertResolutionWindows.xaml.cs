@@ -1,4 +1,3 @@
-// SomniumConfig/InsertResolutionWindows.xaml.cs
 using System;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -31,7 +30,7 @@ namespace SomniumConfig
         {
             // Fields are not checked for being empty, so two blank boxes give "x"; 1920 and 1080
             // give "1920x1080".
-            widthHeight = TBWidth.Text.Trim() + "x" + TBHeight.Text.Trim(); ;
+            widthHeight = TBWidth.Text.Trim() + "x" + TBHeight.Text.Trim();
 
             // On a modal window this closes it and ShowDialog returns true.
             this.DialogResult = true;

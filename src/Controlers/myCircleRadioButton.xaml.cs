@@ -47,7 +47,7 @@ namespace SomniumConfig.Controlers
         public static readonly DependencyProperty leftClickParameterProperty = DependencyProperty.Register("leftClickParameter", typeof(object), typeof(myCircleRadioButton), new PropertyMetadata(null));
         public object leftClickParameter
         {
-            get { return (object)GetValue(leftClickParameterProperty); }
+            get { return GetValue(leftClickParameterProperty); }
             set { SetValue(leftClickParameterProperty, value); OnPropChanged(); }
         }
 

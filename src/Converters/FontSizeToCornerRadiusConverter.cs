@@ -9,8 +9,7 @@ namespace SomniumConfig.Converters
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // The value must be a double. Example: 23.0 × 0.8 = 18.4, which rounds to 18.
-            int modifiedValue = (int)Math.Round((double)value * 0.8);
-            return modifiedValue;
+            return (int)Math.Round((double)value * 0.8);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -400,12 +400,12 @@ namespace SomniumConfig.ViewModels
                   // Any parameter other than "Up" counts as down. Example: 0.75 goes up to 0.80. A
                   // step that would drop below 0.05 gives 0.05, so the scale never drops below 0.05.
                   if (parameter.ToString() == "Up")
-                     num += (decimal)0.05;
+                     num += 0.05m;
                   else
-                     if (num - (decimal)0.05 < (decimal)0.05)
-                        num = (decimal)0.05;
+                     if (num - 0.05m < 0.05m)
+                        num = 0.05m;
                      else
-                        num -= (decimal)0.05;
+                        num -= 0.05m;
 
 
                   // decimal.ToString uses the current culture, so a comma is turned back into a

@@ -30,7 +30,6 @@ namespace SomniumConfig.ViewModels
         int oldResolutionWidth;
         int oldResolutionHeight;
         string oldResScale;
-        string tempResScale;
 
         public bool graphicsPristine
         {
@@ -396,7 +395,7 @@ namespace SomniumConfig.ViewModels
                 {
                     // Strips "ResolutionScale=" and keeps the text exactly as written, so a later
                     // replace can find it.
-                    tempResScale = oldResScale = line.Remove(0, 16);
+                    oldResScale = line.Remove(0, 16);
                     TBResolutionScale = oldResScale;
                 }
 
@@ -519,7 +518,7 @@ namespace SomniumConfig.ViewModels
             {
                 // Floating-point division does not throw. Height 0 gives Infinity, which takes the
                 // 32x9 branch, and 0/0 gives NaN, which takes the last branch.
-                tempD = (double)TBResolutionWidth / (double)TBResolutionHeight;
+                tempD = (double)TBResolutionWidth / TBResolutionHeight;
             }
             catch
             {
